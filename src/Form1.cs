@@ -1,0 +1,631 @@
+using CrystalDecisions.Shared;
+using System;
+using System.ComponentModel;
+using System.IO.Ports;
+using System.Security.Principal;
+using System.Windows.Forms;
+
+namespace SolarCalculator
+{
+    public partial class Form1 : Form
+    {
+        /// <summary>
+        /// Blocks every key except control keys, digits and '.'. Control keys are let through so
+        /// backspace and editing still work. This filter only sees typed keys; pasted text is not
+        /// checked here.
+        /// </summary>
+        private void txtOngridGstRate_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!(char.IsControl(e.KeyChar)) && !(char.IsDigit(e.KeyChar)) && (e.KeyChar != '.'))
+            {
+                e.Handled = true;
+            }
+
+            // only allow one decimal point
+            if ((e.KeyChar == '.') && ((sender as TextBox).Text.IndexOf('.') > -1))
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void txtNetMeter_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!(char.IsControl(e.KeyChar)) && !(char.IsDigit(e.KeyChar)) && (e.KeyChar != '.'))
+            {
+                e.Handled = true;
+            }
+
+            // only allow one decimal point
+            if ((e.KeyChar == '.') && ((sender as TextBox).Text.IndexOf('.') > -1))
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void txtUppcl_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!(char.IsControl(e.KeyChar)) && !(char.IsDigit(e.KeyChar)) && (e.KeyChar != '.'))
+            {
+                e.Handled = true;
+            }
+
+            // only allow one decimal point
+            if ((e.KeyChar == '.') && ((sender as TextBox).Text.IndexOf('.') > -1))
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void txtUpneda_KeyPress(object sender, KeyPressEventArgs e)
+        {
+
+            if (!(char.IsControl(e.KeyChar)) && !(char.IsDigit(e.KeyChar)) && (e.KeyChar != '.'))
+            {
+                e.Handled = true;
+            }
+
+            // only allow one decimal point
+            if ((e.KeyChar == '.') && ((sender as TextBox).Text.IndexOf('.') > -1))
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void txtExportDevice_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!(char.IsControl(e.KeyChar)) && !(char.IsDigit(e.KeyChar)) && (e.KeyChar != '.'))
+            {
+                e.Handled = true;
+            }
+
+            // only allow one decimal point
+            if ((e.KeyChar == '.') && ((sender as TextBox).Text.IndexOf('.') > -1))
+            {
+                e.Handled = true;
+            }
+        }
+
+
+
+
+        private void button5_Click(object sender, EventArgs e)
+        {
+            this.RefreshControl5();
+        }
+
+        /// <summary>
+        /// Resets the on-grid tab. It clears the inputs, the computed amounts and the second panel
+        /// line. The words label goes back to "-" rather than empty. The installation rate and GST
+        /// rate boxes are left as they are.
+        /// </summary>
+        private void RefreshControl5()
+        {
+
+            txtOnGridType.Text = "";
+            txtMopQty.Text = "";
+            txtMop.Text = "";
+            txtOngridWatt.Text = "";
+            txtOngridQty.Text = "";
+            txtOngridRate.Text = "";
+            txtNetMeter.Text = "";
+            txtUppcl.Text = "";
+            txtUpneda.Text = "";
+            txtExportDevice.Text = "";
+
+            txtMopAmount.Text = "";
+            txtOngridAmt.Text = "";
+            txtOngridTotalWatt.Text = "";
+            txtOngridPreNetAmt.Text = "";
+            txtOngridInstallationAmt.Text = "";
+            txtOngridGstAmt.Text = "";
+            txtOngridinstallationNetAmt.Text = "";
+            txtAdditionalCost.Text = "";
+            txtOngridNetAmt.Text = "";
+            OngridInWords.Text = "-";
+
+            txtOngridBasic.Text = "";
+            txtOnGridTaxValue.Text = "";
+            txtOngridSubTotal1.Text = "";
+            txtTotGstValueOnGrid.Text = "";
+            txtOngridBasic18.Text = "";
+            txtOnGridTaxValue18.Text = "";
+            txt70PerBasicOnGrid.Text = "";
+            txt30PerBasicOnGrid.Text = "";
+            txtTotalOnGridbasic.Text = "";
+            // Both sub-total boxes are cleared in one chained assignment.
+            txtOnGridSubTotal2.Text = txtOnGridSubTotal4.Text = "";
+
+            txtOngridWattNDCR.Text ="" ;
+            txtOngridQtyNDCR.Text ="" ;
+            txtOngridTotalWattNDCR.Text = "";
+            txtOngridRateNDCR.Text ="" ;
+            txtOngridAmtNDCR.Text = "";
+            txtOngridTotalWattTOTAL.Text = "";
+        }
+
+
+        /// <summary>
+        /// Enter moves focus along a fixed order. Mounting and panel fields come first, then the
+        /// second panel line, the metering and approval charges, and last the installation rate and
+        /// GST rate. The Enter handlers together define this order.
+        /// </summary>
+        private void txtOnGridType_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtMopQty.Focus();
+            }
+        }
+
+        private void txtMopQty_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtMop.Focus();
+            }
+        }
+
+        private void txtMop_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtOngridWatt.Focus();
+            }
+        }
+
+        private void txtOngridWatt_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtOngridQty.Focus();
+            }
+        }
+
+        private void txtOngridQty_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtOngridRate.Focus();
+            }
+        }
+
+        /// <summary>
+        /// After the rate, focus goes to the second panel line, not the metering charges. The
+        /// metering charges are reached once the second line is done.
+        /// </summary>
+        private void txtOngridRate_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtOngridWattNDCR.Focus();
+            }
+
+        }
+        private void txtOngridInstallationRate_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtOngridGstRate.Focus();
+            }
+        }
+
+        private void txtOngridGstRate_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtNetMeter.Focus();
+            }
+        }
+        private void txtNetMeter_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtUppcl.Focus();
+            }
+        }
+        private void txtUppcl_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtUpneda.Focus();
+            }
+        }
+        private void txtUpneda_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtExportDevice.Focus();
+            }
+        }
+        /// <summary>
+        /// After the last flat charge, focus jumps to the installation rate. From there it goes to
+        /// the GST rate and then back to the net meter.
+        /// </summary>
+        private void txtExportDevice_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode== Keys.Return)
+                { 
+                txtOngridInstallationRate.Focus();
+            }
+        }
+
+        private void CalculateOngrid()
+        {
+            double mop = string.IsNullOrEmpty(txtMop.Text.Trim()) ? 0 : Convert.ToDouble(txtMop.Text.Trim());
+            double mopqty = string.IsNullOrEmpty(txtMopQty.Text.Trim()) ? 0 : Convert.ToDouble(txtMopQty.Text.Trim());
+
+            double ongridWatt = string.IsNullOrEmpty(txtOngridWatt.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridWatt.Text.Trim());
+            double ongridqty = string.IsNullOrEmpty(txtOngridQty.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridQty.Text.Trim());
+            double ongridrate = string.IsNullOrEmpty(txtOngridRate.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridRate.Text.Trim());
+
+            double ongridInstallRate = string.IsNullOrEmpty(txtOngridInstallationRate.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridInstallationRate.Text.Trim());
+            double ongridGstrate = string.IsNullOrEmpty(txtOngridGstRate.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridGstRate.Text.Trim());
+
+            double NetMeter = string.IsNullOrEmpty(txtNetMeter.Text.Trim()) ? 0 : Convert.ToDouble(txtNetMeter.Text.Trim());
+            double Uppcl = string.IsNullOrEmpty(txtUppcl.Text.Trim()) ? 0 : Convert.ToDouble(txtUppcl.Text.Trim());
+            double Upneda = string.IsNullOrEmpty(txtUpneda.Text.Trim()) ? 0 : Convert.ToDouble(txtUpneda.Text.Trim());
+            double ExportDevice = string.IsNullOrEmpty(txtExportDevice.Text.Trim()) ? 0 : Convert.ToDouble(txtExportDevice.Text.Trim());
+
+            double ongridWattNDCR = string.IsNullOrEmpty(txtOngridWattNDCR.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridWattNDCR.Text.Trim());
+            double ongridqtyNDCR = string.IsNullOrEmpty(txtOngridQtyNDCR.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridQtyNDCR.Text.Trim());
+            double ongridrateNDCR = string.IsNullOrEmpty(txtOngridRateNDCR.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridRateNDCR.Text.Trim());
+
+            // Mounting cost is the unit price times the quantity.
+            double mopamt = mop * mopqty;
+            // Panel cost is watts per panel times count times rate per watt. For example, 540 W *
+            // 10 * 25 = 135000.
+            double ongridamt = ongridWatt * ongridqty * ongridrate;
+
+            double ongridtotwatt = ongridWatt * ongridqty;
+
+            double ongridAmtNDCR = ongridWattNDCR * ongridqtyNDCR * ongridrateNDCR;
+            double ongridTotalWattNDCR = ongridWattNDCR * ongridqtyNDCR;
+            txtOngridAmtNDCR.Text = AmtInIndianFormat(ongridAmtNDCR.ToString());
+            txtOngridTotalWattNDCR.Text = AmtInIndianFormat(ongridTotalWattNDCR.ToString());
+
+            // Total capacity covers both panel lines. This total also drives the installation
+            // charge below.
+            double onGridTotalWattTOTAL = ongridtotwatt + ongridTotalWattNDCR;
+            txtOngridTotalWattTOTAL.Text = AmtInIndianFormat(onGridTotalWattTOTAL.ToString());
+
+
+            // Every cost head except installation. It has the same terms as the sub-total further
+            // down.
+            double ongridPreNet = mopamt + ongridamt + NetMeter + Uppcl + Upneda + ExportDevice + ongridAmtNDCR ;
+
+            // Installation is charged per watt on the combined wattage of both panel lines. For
+            // example, 2 * (5400 + 0) = 10800.
+            double ongridinstallamt = ongridInstallRate * (ongridtotwatt + ongridTotalWattNDCR);
+            // The GST rate is entered as a percentage, so 18 means 18%.
+            double ongridGstAmt = ongridinstallamt * ongridGstrate / 100;
+            double ongridinstallationNetAmt = ongridinstallamt + ongridGstAmt;
+            // Metering and approval charges have no quantity. They are added as flat amounts.
+            double AdditionalCost = NetMeter + Uppcl + Upneda + ExportDevice;
+
+            txtMopAmount.Text = AmtInIndianFormat(mopamt.ToString());
+            txtOngridAmt.Text = AmtInIndianFormat(ongridamt.ToString());
+            txtOngridTotalWatt.Text = AmtInIndianFormat(ongridtotwatt.ToString());
+            txtOngridPreNetAmt.Text = AmtInIndianFormat(ongridPreNet.ToString());
+            txtOngridInstallationAmt.Text = AmtInIndianFormat(ongridinstallamt.ToString());
+            txtOngridGstAmt.Text = AmtInIndianFormat(ongridGstAmt.ToString());
+            txtAdditionalCost.Text = AmtInIndianFormat(AdditionalCost.ToString());
+
+            // Overalal Sub Total for tax Sum
+            double OnGridSubTotal1 = mopamt + ongridamt + AdditionalCost + ongridAmtNDCR;
+            txtOngridSubTotal1.Text = AmtInIndianFormat(OnGridSubTotal1.ToString());
+
+            // The sub-total is treated as a price that already includes 5% GST, so dividing by
+            // 1.05 backs out the pre-tax base. For example, 10500 / 1.05 = 10000.00. It is rounded
+            // to paise before anything else builds on it.
+            double onGridOverAllBasic = Math.Round(OnGridSubTotal1 / 1.05, 2, MidpointRounding.AwayFromZero);
+            txtOngridBasic.Text = AmtInIndianFormat(onGridOverAllBasic.ToString());
+
+            // Installation Cost Basic + INST cost is Tax18%
+            double onGridFinalTax18 = Math.Round(onGridOverAllBasic + ongridinstallamt, 2, MidpointRounding.AwayFromZero);
+            txtOngridBasic18.Text = AmtInIndianFormat(onGridFinalTax18.ToString());
+
+            // Seventy percent of the taxable base goes to the 5% share. For example, 12000 * 70 /
+            // 100 = 8400.00.
+            double onGridBasic70 = Math.Round((onGridFinalTax18 * 70 / 100), 2, MidpointRounding.AwayFromZero);
+            txt70PerBasicOnGrid.Text = AmtInIndianFormat(onGridBasic70.ToString());
+
+            // Thirty percent of the taxable base goes to the 18% share. For example, 12000 * 30 /
+            // 100 = 3600.00. Each share is rounded on its own, so the two shares can differ from
+            // the base by 0.01 when both round the same way.
+            double onGridKiflayatAndNdcr30 = Math.Round((onGridFinalTax18 * 30 / 100), 2, MidpointRounding.AwayFromZero);
+            txt30PerBasicOnGrid.Text = AmtInIndianFormat(onGridKiflayatAndNdcr30.ToString());
+
+
+            // GST at 5% on the 70% share. For example, 8400 * 5 / 100 = 420.00.
+            double OnGridTax5 = Math.Round((onGridBasic70 * 5 / 100), 2, MidpointRounding.AwayFromZero);
+            txtOnGridTaxValue.Text = AmtInIndianFormat(OnGridTax5.ToString());
+
+            // GST at 18% on the 30% share. For example, 3600 * 18 / 100 = 648.00.
+            double NDCROnGridTax18 = Math.Round((onGridKiflayatAndNdcr30 * 18 / 100), 2, MidpointRounding.AwayFromZero);
+            txtOnGridTaxValue18.Text = AmtInIndianFormat(NDCROnGridTax18.ToString());
+
+            txtTotalOnGridbasic.Text = AmtInIndianFormat(onGridFinalTax18.ToString());
+
+            // The combined GST is 420 + 648 = 1068.00 in the example above. It is rounded again
+            // because adding two doubles can leave binary residue.
+            double smplTax = OnGridTax5 + NDCROnGridTax18;
+
+            smplTax = Math.Round(smplTax, 2, MidpointRounding.AwayFromZero);
+            txtTotGstValueOnGrid.Text = AmtInIndianFormat(smplTax.ToString());
+
+            // +Tax 5% + Tax 18% (30% kiflayet)
+
+            double OnGridFinalcbillingAmt = onGridFinalTax18 + smplTax;
+            OnGridFinalcbillingAmt = Math.Round(OnGridFinalcbillingAmt, 2, MidpointRounding.AwayFromZero);
+            txtOngridinstallationNetAmt.Text = AmtInIndianFormat(OnGridFinalcbillingAmt.ToString());
+
+            // The amount is converted to decimal for the words routine. Convert.ToDecimal throws
+            // OverflowException if the double is outside the decimal range.
+            OngridInWords.Text = AmountInWords(Convert.ToDecimal(OnGridFinalcbillingAmt));
+            OngridInWords.Text = AmountInWords(Convert.ToDecimal(OnGridFinalcbillingAmt));
+
+
+
+            // Line total for the 5% share, 8400 + 420 = 8520.00 in the example. Together with the
+            // 18% line below it adds back to the final amount, give or take rounding.
+            double subtotalTax = onGridBasic70 + OnGridTax5;
+            subtotalTax = Math.Round(subtotalTax, 2, MidpointRounding.AwayFromZero);
+            txtOnGridSubTotal2.Text = AmtInIndianFormat(subtotalTax.ToString());
+
+            // Line total for the 18% share, 3600 + 648 = 4248.00 in the example.
+            double subtotalTax4 = onGridKiflayatAndNdcr30 + NDCROnGridTax18;
+            subtotalTax4 = Math.Round(subtotalTax4, 2, MidpointRounding.AwayFromZero);
+            txtOnGridSubTotal4.Text = AmtInIndianFormat(subtotalTax4.ToString());
+        }
+        /// <summary>
+        /// Every key release recalculates, including arrows and Enter, so the outputs always match
+        /// the current text.
+        /// </summary>
+        private void txtOnGridType_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+
+        private void txtMopQty_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+
+        private void txtMop_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+
+        private void txtOngridWatt_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+
+        private void txtOngridQty_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+
+        private void txtOngridRate_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+        private void txtOngridInstallationRate_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+        private void txtOngridGstRate_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+
+        private void txtNetMeter_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+        private void txtUppcl_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+        private void txtUpneda_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+        private void txtExportDevice_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+        private void chkFixedEMI_CheckedChanged(object sender, EventArgs e)
+        {
+            txtEmi.ReadOnly = chkFixedEMI.Checked = false;
+            this.Calculation();
+        }
+
+        private void groupBox3_Enter(object sender, EventArgs e)
+        {
+
+        }
+
+        private void label106_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void txtTaxValue_TextChanged(object sender, EventArgs e)
+        {
+
+        }
+
+        private void txtBasicValue_TextChanged(object sender, EventArgs e)
+        {
+
+        }
+
+        private void label104_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void label105_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void txtSubTotal1_TextChanged(object sender, EventArgs e)
+        {
+
+        }
+
+        private void tabPage6_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void tabPage4_Click(object sender, EventArgs e)
+        {
+                
+        }
+
+        private void txtOngridinstallationNetAmt_TextChanged(object sender, EventArgs e)
+        {
+
+        }
+
+        private void txtGstExtra_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtEmiGstPer.Focus();
+            }
+        }
+        private void txtGstExtra_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.Calculation();
+        }
+
+        private void txtGstExtra_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!(char.IsControl(e.KeyChar)) && !(char.IsDigit(e.KeyChar)) && (e.KeyChar != '.'))
+            {
+                e.Handled = true;
+            }
+
+            // only allow one decimal point
+            if ((e.KeyChar == '.') && ((sender as TextBox).Text.IndexOf('.') > -1))
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void txtEmiGstAmt_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtRateofInterest.Focus();
+            }
+        }
+
+        private void txtEmiGstAmt_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!(char.IsControl(e.KeyChar)) && !(char.IsDigit(e.KeyChar)) && (e.KeyChar != '.'))
+            {
+                e.Handled = true;
+            }
+
+            // only allow one decimal point
+            if ((e.KeyChar == '.') && ((sender as TextBox).Text.IndexOf('.') > -1))
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void txtEmiGstAmt_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.Calculation();
+        }
+
+        private void txtOngridWattNDCR_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!(char.IsControl(e.KeyChar)) && !(char.IsDigit(e.KeyChar)) && (e.KeyChar != '.'))
+            {
+                e.Handled = true;
+            }
+
+            // only allow one decimal point
+            if ((e.KeyChar == '.') && ((sender as TextBox).Text.IndexOf('.') > -1))
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void txtOngridQtyNDCR_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!(char.IsControl(e.KeyChar)) && !(char.IsDigit(e.KeyChar)) && (e.KeyChar != '.'))
+            {
+                e.Handled = true;
+            }
+
+            // only allow one decimal point
+            if ((e.KeyChar == '.') && ((sender as TextBox).Text.IndexOf('.') > -1))
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void txtOngridRateNDCR_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!(char.IsControl(e.KeyChar)) && !(char.IsDigit(e.KeyChar)) && (e.KeyChar != '.'))
+            {
+                e.Handled = true;
+            }
+
+            // only allow one decimal point
+            if ((e.KeyChar == '.') && ((sender as TextBox).Text.IndexOf('.') > -1))
+            {
+                e.Handled = true;
+            }
+        }
+
+        private void txtOngridWattNDCR_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtOngridQtyNDCR.Focus();
+            }
+        }
+
+        private void txtOngridQtyNDCR_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtOngridRateNDCR.Focus();
+            }
+        }
+
+        /// <summary>
+        /// Closes the second panel line and hands focus back to the metering charges.
+        /// </summary>
+        private void txtOngridRateNDCR_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                txtNetMeter.Focus();
+            }
+        }
+
+        private void txtOngridWattNDCR_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+
+        private void txtOngridQtyNDCR_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+
+        private void txtOngridRateNDCR_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.CalculateOngrid();
+        }
+    }
+}
