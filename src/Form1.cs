@@ -1,6 +1,8 @@
 using CrystalDecisions.Shared;
 using System;
 using System.ComponentModel;
+using System.Data;
+using System.Globalization;
 using System.IO.Ports;
 using System.Security.Principal;
 using System.Windows.Forms;
@@ -9,6 +11,16 @@ namespace SolarCalculator
 {
     public partial class Form1 : Form
     {
+        /// <summary>
+        /// The yearly table of the last Calculation(), kept for the printed quote.
+        /// </summary>
+        DataTable dt = null;
+
+        public Form1()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Blocks every key except control keys, digits and '.'. Control keys are let through so
         /// backspace and editing still work. This filter only sees typed keys; pasted text is not
@@ -626,6 +638,136 @@ namespace SolarCalculator
         private void txtOngridRateNDCR_KeyUp(object sender, KeyEventArgs e)
         {
             this.CalculateOngrid();
+        }
+
+        /// <summary>
+        /// Formats a number with two decimals and Indian digit grouping: the last three digits,
+        /// then groups of two. For example, "1234567.5" gives "12,34,567.50".
+        /// </summary>
+        private string AmtInIndianFormat(string amount)
+        {
+            NumberFormatInfo indian = new NumberFormatInfo();
+            indian.NumberGroupSizes = new int[] { 3, 2 };
+            return Convert.ToDouble(amount).ToString("N2", indian);
+        }
+
+        /// <summary>
+        /// Writes an amount in Indian words. For example, 203811.02 gives "Two Lakh Three Thousand
+        /// Eight Hundred Eleven Rupees and Two Paise Only".
+        /// </summary>
+        private string AmountInWords(decimal amount)
+        {
+            long rupees = (long)Math.Truncate(amount);
+            int paise = (int)((amount - rupees) * 100);
+            string words = (rupees == 0 ? "Zero" : this.NumberInWords(rupees)) + " Rupees";
+            if (paise > 0)
+            {
+                words += " and " + this.NumberInWords(paise) + " Paise";
+            }
+            return words + " Only";
+        }
+
+        private string NumberInWords(long number)
+        {
+            string[] ones = { "", "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine", "Ten", "Eleven",
+                "Twelve", "Thirteen", "Fourteen", "Fifteen", "Sixteen", "Seventeen", "Eighteen", "Nineteen" };
+            string[] tens = { "", "", "Twenty", "Thirty", "Forty", "Fifty", "Sixty", "Seventy", "Eighty", "Ninety" };
+            long[] units = { 10000000, 100000, 1000, 100 };
+            string[] unitNames = { "Crore", "Lakh", "Thousand", "Hundred" };
+            for (int i = 0; i < units.Length; i++)
+            {
+                if (number >= units[i])
+                {
+                    return (this.NumberInWords(number / units[i]) + " " + unitNames[i] + " " + this.NumberInWords(number % units[i])).Trim();
+                }
+            }
+            return number < 20 ? ones[number] : (tens[number / 10] + " " + ones[number % 10]).Trim();
+        }
+
+        /// <summary>
+        /// Works out the Saving & EMI tab: the monthly generation and saving, the cost with GST, the
+        /// loan and its instalment, and the 25-year table of the printed quote.
+        /// </summary>
+        private void Calculation()
+        {
+            double planning = string.IsNullOrEmpty(txtPlanning.Text.Trim()) ? 0 : Convert.ToDouble(txtPlanning.Text.Trim());
+            double unitGeneration = string.IsNullOrEmpty(txtUnitGeneration.Text.Trim()) ? 0 : Convert.ToDouble(txtUnitGeneration.Text.Trim());
+            double dayofGeneration = string.IsNullOrEmpty(txtDayofGeneration.Text.Trim()) ? 0 : Convert.ToDouble(txtDayofGeneration.Text.Trim());
+            double electricityRate = string.IsNullOrEmpty(txtElectricityRate.Text.Trim()) ? 0 : Convert.ToDouble(txtElectricityRate.Text.Trim());
+            double costofProject = string.IsNullOrEmpty(txtCostofProject.Text.Trim()) ? 0 : Convert.ToDouble(txtCostofProject.Text.Trim());
+            double gstExtra = string.IsNullOrEmpty(txtGstExtra.Text.Trim()) ? 0 : Convert.ToDouble(txtGstExtra.Text.Trim());
+            double gstPer = string.IsNullOrEmpty(txtEmiGstPer.Text.Trim()) ? 0 : Convert.ToDouble(txtEmiGstPer.Text.Trim());
+            double prePayPer = string.IsNullOrEmpty(txtPrePayPer.Text.Trim()) ? 0 : Convert.ToDouble(txtPrePayPer.Text.Trim());
+            double rateofInterest = string.IsNullOrEmpty(txtRateofInterest.Text.Trim()) ? 0 : Convert.ToDouble(txtRateofInterest.Text.Trim());
+            double periodInMonth = string.IsNullOrEmpty(txtPeriodInMonth.Text.Trim()) ? 0 : Convert.ToDouble(txtPeriodInMonth.Text.Trim());
+
+            // Units a month, and what they save at the electricity rate.
+            double totUnitGeneration = planning * unitGeneration * dayofGeneration;
+            double monthlySaving = totUnitGeneration * electricityRate;
+            txtTotUnitGeneration.Text = AmtInIndianFormat(totUnitGeneration.ToString());
+            txtMonthlySaving.Text = AmtInIndianFormat(monthlySaving.ToString());
+
+            double gstAmt = costofProject * gstPer / 100;
+            double netCost = costofProject + gstAmt + gstExtra;
+            double prePayAmt = netCost * prePayPer / 100;
+            double loan = netCost - prePayAmt;
+            txtEmiGstAmt.Text = AmtInIndianFormat(gstAmt.ToString());
+            txtNetCost.Text = AmtInIndianFormat(netCost.ToString());
+            txtPrePayAmt.Text = AmtInIndianFormat(prePayAmt.ToString());
+            txtLoan.Text = AmtInIndianFormat(loan.ToString());
+
+            // The monthly rate is the yearly percentage over 12. A zero rate gives "NaN" and zero
+            // months "Infinity"; FrmPrint prints both as blank.
+            double r = rateofInterest / 12 / 100;
+            double emi = loan * r * Math.Pow(1 + r, periodInMonth) / (Math.Pow(1 + r, periodInMonth) - 1);
+            txtEmi.Text = Math.Round(emi, 2).ToString();
+
+            // Year 1 is row 0. STATUS is "1" while the savings so far have not paid the net cost.
+            dt = new DataTable();
+            dt.Columns.Add("UNITGENERATION");
+            dt.Columns.Add("SAVING");
+            dt.Columns.Add("PROJECTVALUE");
+            dt.Columns.Add("STATUS");
+            for (int year = 1; year <= 25; year++)
+            {
+                double projectValue = monthlySaving * 12 * year - netCost;
+                dt.Rows.Add(AmtInIndianFormat((totUnitGeneration * 12).ToString()), AmtInIndianFormat((monthlySaving * 12).ToString()),
+                    AmtInIndianFormat(projectValue.ToString()), projectValue < 0 ? "1" : "0");
+            }
+            txtTotSaving.Text = AmtInIndianFormat((monthlySaving * 12 * 25).ToString());
+        }
+
+        /// <summary>
+        /// Opens the printed quote with the values of the Saving & EMI tab as they stand.
+        /// </summary>
+        private void btnPrint_Click(object sender, EventArgs e)
+        {
+            this.Calculation();
+            FrmPrint frmPrint = new FrmPrint();
+            frmPrint.clientName = txtClientName.Text;
+            frmPrint.ownnername = txtOwnerName.Text;
+            frmPrint.location = txtLocation.Text;
+            frmPrint.unitGeneration = txtUnitGeneration.Text;
+            frmPrint.planning = txtPlanning.Text;
+            frmPrint.totunitGeneration = txtTotUnitGeneration.Text;
+            frmPrint.dayofGeneration = txtDayofGeneration.Text;
+            frmPrint.electricityRate = txtElectricityRate.Text;
+            frmPrint.monthlySaving = txtMonthlySaving.Text;
+            frmPrint.costofProject = txtCostofProject.Text;
+            frmPrint.gstPer = txtEmiGstPer.Text;
+            frmPrint.gstAmt = txtEmiGstAmt.Text;
+            frmPrint.netCost = txtNetCost.Text;
+            frmPrint.prePayPer = txtPrePayPer.Text;
+            frmPrint.prePayAmt = txtPrePayAmt.Text;
+            frmPrint.loan = txtLoan.Text;
+            frmPrint.rateofInterest = txtRateofInterest.Text;
+            frmPrint.periodInMonth = txtPeriodInMonth.Text;
+            frmPrint.isMonthlySaving = chkMonthlySaving.Checked ? 1 : 0;
+            frmPrint.emi = txtEmi.Text;
+            frmPrint.totSaving = txtTotSaving.Text;
+            frmPrint.GSTExtra = txtGstExtra.Text;
+            frmPrint.dt = dt;
+            frmPrint.Show();
         }
     }
 }

@@ -229,9 +229,9 @@ namespace SolarCalculator
             paramField.Name = "emi";
             paramDiscreteValue = new ParameterDiscreteValue();
             // A zero-period or zero-rate loan can produce the strings "NaN" or "Infinity" from
-            // double.ToString(). The comparison is case-insensitive through ToUpper, and emi must
-            // not be null or ToUpper throws.
-            paramDiscreteValue.Value = emi.ToUpper() == "NAN" ? "" :getLastString(emi);
+            // double.ToString(); both print blank. The comparison is case-insensitive through
+            // ToUpper, and emi must not be null or ToUpper throws.
+            paramDiscreteValue.Value = emi.ToUpper() == "NAN" || emi.ToUpper() == "INFINITY" ? "" :getLastString(emi);
             paramField.CurrentValues.Add(paramDiscreteValue);
             paramFields.Add(paramField);
 
@@ -239,8 +239,7 @@ namespace SolarCalculator
             paramField.Name = "emiForWord";
             paramDiscreteValue = new ParameterDiscreteValue();
             // The word form of the instalment gets "0" for both NaN and Infinity, so the report
-            // always receives a number. The plain emi parameter above maps only NaN to blank and
-            // passes "Infinity" through as text.
+            // always receives a number.
             paramDiscreteValue.Value = emi.ToUpper() == "NAN" || emi.ToUpper() == "INFINITY" ? "0" : getLastString(emi);
             paramField.CurrentValues.Add(paramDiscreteValue);
             paramFields.Add(paramField);
