@@ -728,13 +728,15 @@ namespace SolarCalculator
             dt.Columns.Add("SAVING");
             dt.Columns.Add("PROJECTVALUE");
             dt.Columns.Add("STATUS");
+            double yearlySaving = monthlySaving * 12;
+            string yearlyUnits = AmtInIndianFormat((totUnitGeneration * 12).ToString());
             for (int year = 1; year <= 25; year++)
             {
-                double projectValue = monthlySaving * 12 * year - netCost;
-                dt.Rows.Add(AmtInIndianFormat((totUnitGeneration * 12).ToString()), AmtInIndianFormat((monthlySaving * 12).ToString()),
-                    AmtInIndianFormat(projectValue.ToString()), projectValue < 0 ? "1" : "0");
+                double projectValue = yearlySaving * year - netCost;
+                dt.Rows.Add(yearlyUnits, AmtInIndianFormat(yearlySaving.ToString()), AmtInIndianFormat(projectValue.ToString()),
+                    projectValue < 0 ? "1" : "0");
             }
-            txtTotSaving.Text = AmtInIndianFormat((monthlySaving * 12 * 25).ToString());
+            txtTotSaving.Text = AmtInIndianFormat((yearlySaving * 25).ToString());
         }
 
         /// <summary>
