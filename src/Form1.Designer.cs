@@ -227,6 +227,7 @@ namespace SolarCalculator
             this.txtMopQty.TabIndex = 1;
             this.txtMopQty.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtMopQty_KeyDown);
             this.txtMopQty.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtMopQty_KeyUp);
+            this.txtMopQty.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtOngridGstRate_KeyPress);
             this.label3.Location = new System.Drawing.Point(8, 65);
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(158, 16);
@@ -236,6 +237,7 @@ namespace SolarCalculator
             this.txtMop.TabIndex = 2;
             this.txtMop.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtMop_KeyDown);
             this.txtMop.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtMop_KeyUp);
+            this.txtMop.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtOngridGstRate_KeyPress);
             this.label4.Location = new System.Drawing.Point(8, 91);
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(158, 16);
@@ -245,6 +247,7 @@ namespace SolarCalculator
             this.txtOngridWatt.TabIndex = 3;
             this.txtOngridWatt.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtOngridWatt_KeyDown);
             this.txtOngridWatt.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtOngridWatt_KeyUp);
+            this.txtOngridWatt.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtOngridGstRate_KeyPress);
             this.label5.Location = new System.Drawing.Point(8, 117);
             this.label5.Name = "label5";
             this.label5.Size = new System.Drawing.Size(158, 16);
@@ -254,6 +257,7 @@ namespace SolarCalculator
             this.txtOngridQty.TabIndex = 4;
             this.txtOngridQty.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtOngridQty_KeyDown);
             this.txtOngridQty.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtOngridQty_KeyUp);
+            this.txtOngridQty.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtOngridGstRate_KeyPress);
             this.label6.Location = new System.Drawing.Point(8, 143);
             this.label6.Name = "label6";
             this.label6.Size = new System.Drawing.Size(158, 16);
@@ -263,6 +267,7 @@ namespace SolarCalculator
             this.txtOngridRate.TabIndex = 5;
             this.txtOngridRate.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtOngridRate_KeyDown);
             this.txtOngridRate.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtOngridRate_KeyUp);
+            this.txtOngridRate.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtOngridGstRate_KeyPress);
             this.label7.Location = new System.Drawing.Point(8, 169);
             this.label7.Name = "label7";
             this.label7.Size = new System.Drawing.Size(158, 16);
@@ -342,6 +347,7 @@ namespace SolarCalculator
             this.txtOngridInstallationRate.TabIndex = 13;
             this.txtOngridInstallationRate.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtOngridInstallationRate_KeyDown);
             this.txtOngridInstallationRate.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtOngridInstallationRate_KeyUp);
+            this.txtOngridInstallationRate.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtOngridGstRate_KeyPress);
             this.label15.Location = new System.Drawing.Point(8, 377);
             this.label15.Name = "label15";
             this.label15.Size = new System.Drawing.Size(158, 16);
@@ -555,6 +561,7 @@ namespace SolarCalculator
             this.txtPlanning.Name = "txtPlanning";
             this.txtPlanning.TabIndex = 3;
             this.txtPlanning.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtGstExtra_KeyUp);
+            this.txtPlanning.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtGstExtra_KeyPress);
             this.label44.Location = new System.Drawing.Point(8, 117);
             this.label44.Name = "label44";
             this.label44.Size = new System.Drawing.Size(178, 16);
@@ -563,6 +570,7 @@ namespace SolarCalculator
             this.txtUnitGeneration.Name = "txtUnitGeneration";
             this.txtUnitGeneration.TabIndex = 4;
             this.txtUnitGeneration.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtGstExtra_KeyUp);
+            this.txtUnitGeneration.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtGstExtra_KeyPress);
             this.label45.Location = new System.Drawing.Point(8, 143);
             this.label45.Name = "label45";
             this.label45.Size = new System.Drawing.Size(178, 16);
@@ -571,6 +579,7 @@ namespace SolarCalculator
             this.txtDayofGeneration.Name = "txtDayofGeneration";
             this.txtDayofGeneration.TabIndex = 5;
             this.txtDayofGeneration.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtGstExtra_KeyUp);
+            this.txtDayofGeneration.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtGstExtra_KeyPress);
             this.label46.Location = new System.Drawing.Point(8, 169);
             this.label46.Name = "label46";
             this.label46.Size = new System.Drawing.Size(178, 16);
@@ -579,6 +588,7 @@ namespace SolarCalculator
             this.txtElectricityRate.Name = "txtElectricityRate";
             this.txtElectricityRate.TabIndex = 6;
             this.txtElectricityRate.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtGstExtra_KeyUp);
+            this.txtElectricityRate.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtGstExtra_KeyPress);
             this.label47.Location = new System.Drawing.Point(8, 195);
             this.label47.Name = "label47";
             this.label47.Size = new System.Drawing.Size(178, 16);
@@ -587,6 +597,7 @@ namespace SolarCalculator
             this.txtCostofProject.Name = "txtCostofProject";
             this.txtCostofProject.TabIndex = 7;
             this.txtCostofProject.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtGstExtra_KeyUp);
+            this.txtCostofProject.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtGstExtra_KeyPress);
             this.label48.Location = new System.Drawing.Point(8, 221);
             this.label48.Name = "label48";
             this.label48.Size = new System.Drawing.Size(178, 16);
@@ -605,6 +616,7 @@ namespace SolarCalculator
             this.txtEmiGstPer.Name = "txtEmiGstPer";
             this.txtEmiGstPer.TabIndex = 9;
             this.txtEmiGstPer.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtGstExtra_KeyUp);
+            this.txtEmiGstPer.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtGstExtra_KeyPress);
             this.label50.Location = new System.Drawing.Point(8, 273);
             this.label50.Name = "label50";
             this.label50.Size = new System.Drawing.Size(178, 16);
@@ -613,6 +625,7 @@ namespace SolarCalculator
             this.txtPrePayPer.Name = "txtPrePayPer";
             this.txtPrePayPer.TabIndex = 10;
             this.txtPrePayPer.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtGstExtra_KeyUp);
+            this.txtPrePayPer.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtGstExtra_KeyPress);
             this.label51.Location = new System.Drawing.Point(8, 299);
             this.label51.Name = "label51";
             this.label51.Size = new System.Drawing.Size(178, 16);
@@ -621,6 +634,7 @@ namespace SolarCalculator
             this.txtRateofInterest.Name = "txtRateofInterest";
             this.txtRateofInterest.TabIndex = 11;
             this.txtRateofInterest.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtGstExtra_KeyUp);
+            this.txtRateofInterest.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtGstExtra_KeyPress);
             this.label52.Location = new System.Drawing.Point(8, 325);
             this.label52.Name = "label52";
             this.label52.Size = new System.Drawing.Size(178, 16);
@@ -629,6 +643,7 @@ namespace SolarCalculator
             this.txtPeriodInMonth.Name = "txtPeriodInMonth";
             this.txtPeriodInMonth.TabIndex = 12;
             this.txtPeriodInMonth.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtGstExtra_KeyUp);
+            this.txtPeriodInMonth.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtGstExtra_KeyPress);
             this.chkMonthlySaving.Location = new System.Drawing.Point(190, 348);
             this.chkMonthlySaving.Name = "chkMonthlySaving";
             this.chkMonthlySaving.Size = new System.Drawing.Size(150, 24);

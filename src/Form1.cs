@@ -263,24 +263,25 @@ namespace SolarCalculator
 
         private void CalculateOngrid()
         {
-            double mop = string.IsNullOrEmpty(txtMop.Text.Trim()) ? 0 : Convert.ToDouble(txtMop.Text.Trim());
-            double mopqty = string.IsNullOrEmpty(txtMopQty.Text.Trim()) ? 0 : Convert.ToDouble(txtMopQty.Text.Trim());
+            // A box that holds only a '.', as when ".5" is begun, counts as empty.
+            double mop = string.IsNullOrEmpty(txtMop.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtMop.Text.Trim());
+            double mopqty = string.IsNullOrEmpty(txtMopQty.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtMopQty.Text.Trim());
 
-            double ongridWatt = string.IsNullOrEmpty(txtOngridWatt.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridWatt.Text.Trim());
-            double ongridqty = string.IsNullOrEmpty(txtOngridQty.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridQty.Text.Trim());
-            double ongridrate = string.IsNullOrEmpty(txtOngridRate.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridRate.Text.Trim());
+            double ongridWatt = string.IsNullOrEmpty(txtOngridWatt.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtOngridWatt.Text.Trim());
+            double ongridqty = string.IsNullOrEmpty(txtOngridQty.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtOngridQty.Text.Trim());
+            double ongridrate = string.IsNullOrEmpty(txtOngridRate.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtOngridRate.Text.Trim());
 
-            double ongridInstallRate = string.IsNullOrEmpty(txtOngridInstallationRate.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridInstallationRate.Text.Trim());
-            double ongridGstrate = string.IsNullOrEmpty(txtOngridGstRate.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridGstRate.Text.Trim());
+            double ongridInstallRate = string.IsNullOrEmpty(txtOngridInstallationRate.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtOngridInstallationRate.Text.Trim());
+            double ongridGstrate = string.IsNullOrEmpty(txtOngridGstRate.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtOngridGstRate.Text.Trim());
 
-            double NetMeter = string.IsNullOrEmpty(txtNetMeter.Text.Trim()) ? 0 : Convert.ToDouble(txtNetMeter.Text.Trim());
-            double Uppcl = string.IsNullOrEmpty(txtUppcl.Text.Trim()) ? 0 : Convert.ToDouble(txtUppcl.Text.Trim());
-            double Upneda = string.IsNullOrEmpty(txtUpneda.Text.Trim()) ? 0 : Convert.ToDouble(txtUpneda.Text.Trim());
-            double ExportDevice = string.IsNullOrEmpty(txtExportDevice.Text.Trim()) ? 0 : Convert.ToDouble(txtExportDevice.Text.Trim());
+            double NetMeter = string.IsNullOrEmpty(txtNetMeter.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtNetMeter.Text.Trim());
+            double Uppcl = string.IsNullOrEmpty(txtUppcl.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtUppcl.Text.Trim());
+            double Upneda = string.IsNullOrEmpty(txtUpneda.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtUpneda.Text.Trim());
+            double ExportDevice = string.IsNullOrEmpty(txtExportDevice.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtExportDevice.Text.Trim());
 
-            double ongridWattNDCR = string.IsNullOrEmpty(txtOngridWattNDCR.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridWattNDCR.Text.Trim());
-            double ongridqtyNDCR = string.IsNullOrEmpty(txtOngridQtyNDCR.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridQtyNDCR.Text.Trim());
-            double ongridrateNDCR = string.IsNullOrEmpty(txtOngridRateNDCR.Text.Trim()) ? 0 : Convert.ToDouble(txtOngridRateNDCR.Text.Trim());
+            double ongridWattNDCR = string.IsNullOrEmpty(txtOngridWattNDCR.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtOngridWattNDCR.Text.Trim());
+            double ongridqtyNDCR = string.IsNullOrEmpty(txtOngridQtyNDCR.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtOngridQtyNDCR.Text.Trim());
+            double ongridrateNDCR = string.IsNullOrEmpty(txtOngridRateNDCR.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtOngridRateNDCR.Text.Trim());
 
             // Mounting cost is the unit price times the quantity.
             double mopamt = mop * mopqty;
@@ -449,7 +450,7 @@ namespace SolarCalculator
         }
         private void chkFixedEMI_CheckedChanged(object sender, EventArgs e)
         {
-            txtEmi.ReadOnly = chkFixedEMI.Checked = false;
+            txtEmi.ReadOnly = chkFixedEMI.Checked == false;
             this.Calculation();
         }
 
@@ -690,16 +691,17 @@ namespace SolarCalculator
         /// </summary>
         private void Calculation()
         {
-            double planning = string.IsNullOrEmpty(txtPlanning.Text.Trim()) ? 0 : Convert.ToDouble(txtPlanning.Text.Trim());
-            double unitGeneration = string.IsNullOrEmpty(txtUnitGeneration.Text.Trim()) ? 0 : Convert.ToDouble(txtUnitGeneration.Text.Trim());
-            double dayofGeneration = string.IsNullOrEmpty(txtDayofGeneration.Text.Trim()) ? 0 : Convert.ToDouble(txtDayofGeneration.Text.Trim());
-            double electricityRate = string.IsNullOrEmpty(txtElectricityRate.Text.Trim()) ? 0 : Convert.ToDouble(txtElectricityRate.Text.Trim());
-            double costofProject = string.IsNullOrEmpty(txtCostofProject.Text.Trim()) ? 0 : Convert.ToDouble(txtCostofProject.Text.Trim());
-            double gstExtra = string.IsNullOrEmpty(txtGstExtra.Text.Trim()) ? 0 : Convert.ToDouble(txtGstExtra.Text.Trim());
-            double gstPer = string.IsNullOrEmpty(txtEmiGstPer.Text.Trim()) ? 0 : Convert.ToDouble(txtEmiGstPer.Text.Trim());
-            double prePayPer = string.IsNullOrEmpty(txtPrePayPer.Text.Trim()) ? 0 : Convert.ToDouble(txtPrePayPer.Text.Trim());
-            double rateofInterest = string.IsNullOrEmpty(txtRateofInterest.Text.Trim()) ? 0 : Convert.ToDouble(txtRateofInterest.Text.Trim());
-            double periodInMonth = string.IsNullOrEmpty(txtPeriodInMonth.Text.Trim()) ? 0 : Convert.ToDouble(txtPeriodInMonth.Text.Trim());
+            // A box that holds only a '.' counts as empty, as in CalculateOngrid().
+            double planning = string.IsNullOrEmpty(txtPlanning.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtPlanning.Text.Trim());
+            double unitGeneration = string.IsNullOrEmpty(txtUnitGeneration.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtUnitGeneration.Text.Trim());
+            double dayofGeneration = string.IsNullOrEmpty(txtDayofGeneration.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtDayofGeneration.Text.Trim());
+            double electricityRate = string.IsNullOrEmpty(txtElectricityRate.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtElectricityRate.Text.Trim());
+            double costofProject = string.IsNullOrEmpty(txtCostofProject.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtCostofProject.Text.Trim());
+            double gstExtra = string.IsNullOrEmpty(txtGstExtra.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtGstExtra.Text.Trim());
+            double gstPer = string.IsNullOrEmpty(txtEmiGstPer.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtEmiGstPer.Text.Trim());
+            double prePayPer = string.IsNullOrEmpty(txtPrePayPer.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtPrePayPer.Text.Trim());
+            double rateofInterest = string.IsNullOrEmpty(txtRateofInterest.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtRateofInterest.Text.Trim());
+            double periodInMonth = string.IsNullOrEmpty(txtPeriodInMonth.Text.Trim().Trim('.')) ? 0 : Convert.ToDouble(txtPeriodInMonth.Text.Trim());
 
             // Units a month, and what they save at the electricity rate.
             double totUnitGeneration = planning * unitGeneration * dayofGeneration;
@@ -717,10 +719,13 @@ namespace SolarCalculator
             txtLoan.Text = AmtInIndianFormat(loan.ToString());
 
             // The monthly rate is the yearly percentage over 12. A zero rate gives "NaN" and zero
-            // months "Infinity"; FrmPrint prints both as blank.
+            // months "Infinity"; FrmPrint prints both as blank. A fixed EMI is typed and kept.
             double r = rateofInterest / 12 / 100;
             double emi = loan * r * Math.Pow(1 + r, periodInMonth) / (Math.Pow(1 + r, periodInMonth) - 1);
-            txtEmi.Text = Math.Round(emi, 2).ToString();
+            if (!chkFixedEMI.Checked)
+            {
+                txtEmi.Text = Math.Round(emi, 2).ToString();
+            }
 
             // Year 1 is row 0. STATUS is "1" while the savings so far have not paid the net cost.
             dt = new DataTable();

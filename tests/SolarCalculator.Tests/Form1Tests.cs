@@ -90,6 +90,8 @@ public class Form1Tests
         {
             Type(form, "txtNetMeter", "3a0.0.5");
             AssertTexts(form, "txtNetMeter", "30.05", "txtAdditionalCost", "30.05");
+            Type(form, "txtMopQty", "2", "txtMop", ".a5", "txtPlanning", ".a5");
+            AssertTexts(form, "txtMop", ".5", "txtMopAmount", "1.00", "txtPlanning", ".5");
 
             string[] order = { "txtOnGridType", "txtMopQty", "txtMop", "txtOngridWatt", "txtOngridQty", "txtOngridRate",
                 "txtOngridWattNDCR", "txtOngridQtyNDCR", "txtOngridRateNDCR", "txtNetMeter", "txtUppcl", "txtUpneda",
@@ -140,14 +142,20 @@ public class Form1Tests
     }
 
     [Theory]
-    [InlineData("10", "60", "5819.99", "5819.99")]
-    [InlineData("", "60", "", "0")]
-    [InlineData("10", "0", "", "0")]
-    public void PrintShowsTheQuote(string rate, string months, string emi, string emiForWord)
+    [InlineData("10", "60", null, "5819.99", "5819.99")]
+    [InlineData("", "60", null, "", "0")]
+    [InlineData("10", "0", null, "", "0")]
+    [InlineData("10", "60", "6000.", "6000.0", "6000.0")]
+    public void PrintShowsTheQuote(string rate, string months, string fixedEmi, string emi, string emiForWord)
     {
         using (Form1 form = SavingExample(rate, months))
         {
             ((CheckBox)Find(form, "chkMonthlySaving")).Checked = true;
+            if (fixedEmi != null)
+            {
+                ((CheckBox)Find(form, "chkFixedEMI")).Checked = true;
+                Find(form, "txtEmi").Text = fixedEmi;
+            }
             ((Button)Find(form, "btnPrint")).PerformClick();
             FrmPrint print = Application.OpenForms.OfType<FrmPrint>().Single();
             try
