@@ -311,7 +311,6 @@ namespace SolarCalculator
             double ongridinstallamt = ongridInstallRate * (ongridtotwatt + ongridTotalWattNDCR);
             // The GST rate is entered as a percentage, so 18 means 18%.
             double ongridGstAmt = ongridinstallamt * ongridGstrate / 100;
-            double ongridinstallationNetAmt = ongridinstallamt + ongridGstAmt;
             // Metering and approval charges have no quantity. They are added as flat amounts.
             double AdditionalCost = NetMeter + Uppcl + Upneda + ExportDevice;
 
@@ -374,7 +373,6 @@ namespace SolarCalculator
 
             // The amount is converted to decimal for the words routine. Convert.ToDecimal throws
             // OverflowException if the double is outside the decimal range.
-            OngridInWords.Text = AmountInWords(Convert.ToDecimal(OnGridFinalcbillingAmt));
             OngridInWords.Text = AmountInWords(Convert.ToDecimal(OnGridFinalcbillingAmt));
 
 
