@@ -360,20 +360,20 @@ namespace SolarCalculator
 
             // The combined GST is 420 + 648 = 1068.00 in the example above. It is rounded again
             // because adding two doubles can leave binary residue.
-            double smplTax = OnGridTax5 + NDCROnGridTax18;
+            double totGstValueOnGrid = OnGridTax5 + NDCROnGridTax18;
 
-            smplTax = Math.Round(smplTax, 2, MidpointRounding.AwayFromZero);
-            txtTotGstValueOnGrid.Text = AmtInIndianFormat(smplTax.ToString());
+            totGstValueOnGrid = Math.Round(totGstValueOnGrid, 2, MidpointRounding.AwayFromZero);
+            txtTotGstValueOnGrid.Text = AmtInIndianFormat(totGstValueOnGrid.ToString());
 
             // +Tax 5% + Tax 18% (30% kiflayet)
 
-            double OnGridFinalcbillingAmt = onGridFinalTax18 + smplTax;
-            OnGridFinalcbillingAmt = Math.Round(OnGridFinalcbillingAmt, 2, MidpointRounding.AwayFromZero);
-            txtOngridinstallationNetAmt.Text = AmtInIndianFormat(OnGridFinalcbillingAmt.ToString());
+            double OnGridFinalBillingAmt = onGridFinalTax18 + totGstValueOnGrid;
+            OnGridFinalBillingAmt = Math.Round(OnGridFinalBillingAmt, 2, MidpointRounding.AwayFromZero);
+            txtOngridinstallationNetAmt.Text = AmtInIndianFormat(OnGridFinalBillingAmt.ToString());
 
             // The amount is converted to decimal for the words routine. Convert.ToDecimal throws
             // OverflowException if the double is outside the decimal range.
-            OngridInWords.Text = AmountInWords(Convert.ToDecimal(OnGridFinalcbillingAmt));
+            OngridInWords.Text = AmountInWords(Convert.ToDecimal(OnGridFinalBillingAmt));
 
 
 
